@@ -52,22 +52,22 @@ static class Driver
 		Engine.Frame();
 	}
 
-	/// <summary>Runs frames until the scene of that index is shown, at most the given count.</summary>
-	public static void UntilScene(int index, int frames = 20)
+	/// <summary>Runs frames until the scene of that index is shown, at most 20, then lets its camera settle.</summary>
+	public static void UntilScene(int index, int settle = 60)
 	{
-		for (int i = 0; i < frames && Engine.sceneIndex != index; i++)
+		for (int i = 0; i < 20 && Engine.sceneIndex != index; i++)
 		{
 			Engine.Frame();
 		}
 		Assert.Equal(index, Engine.sceneIndex);
+		Frames(settle);
 	}
 
 	/// <summary>From the settled menu, a tap on Play and the run's first frames.</summary>
 	public static Game Play()
 	{
 		Tap(Find<Menu>().playButton);
-		UntilScene(1);
-		Frames(2);
+		UntilScene(1, 2);
 		return Find<Game>();
 	}
 
