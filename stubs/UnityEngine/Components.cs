@@ -93,7 +93,7 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		internal bool isPlaying;
+		public bool isPlaying { get; private set; }
 
 		public void Play()
 		{
@@ -107,7 +107,8 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public float time;
-		internal bool isPlaying;
+
+		public bool isPlaying { get; private set; }
 
 		public void Play()
 		{
