@@ -70,7 +70,7 @@ public class Leaderboards
 		}
 
 		string leaderboardKey = "level";
-		leaderboardKey = "YOUR_LEADERBOARD_ID";
+		leaderboardKey = GPGSIds.leaderboard_level;
 
 		Social.ReportScore(score, leaderboardKey, ReportScoreCallback);
 	}
