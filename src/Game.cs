@@ -56,7 +56,7 @@ public class Game : MonoBehaviour
 
 	void Start()
 	{
-		Helper helper = Helper.SharedInstance();
+		Helper.SharedInstance();
 
 		for (int i = 0; i < obstacleContainer.transform.childCount; i++)
 		{

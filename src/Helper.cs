@@ -29,7 +29,7 @@ public class Helper
 
 		Debug.Log("Application.targetFrameRate: " + Application.targetFrameRate);
 
-		Leaderboards leaderboards = Leaderboards.SharedInstance();
+		Leaderboards.SharedInstance();
 	}
 
 	public static void UpdateSound(bool sound)

@@ -23,7 +23,7 @@ public class Menu : MonoBehaviour
 	
 	void Start()
 	{
-		Helper helper = Helper.SharedInstance();
+		Helper.SharedInstance();
 
 		Color color = Helper.SharedInstance().menuColor;
 
