@@ -69,8 +69,7 @@ public class Leaderboards
 			return;
 		}
 
-		string leaderboardKey = "level";
-		leaderboardKey = GPGSIds.leaderboard_level;
+		string leaderboardKey = GPGSIds.leaderboard_level;
 
 		Social.ReportScore(score, leaderboardKey, ReportScoreCallback);
 	}
