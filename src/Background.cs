@@ -70,7 +70,7 @@ public class Background : MonoBehaviour
 	
 		// Frame-time factor relative to 60 fps, so movement speed does not depend on frame rate:
 		// at 30 fps it is 2.
-		float scale_ = Time.deltaTime / (1.0f / 60.0f);
+		float frameRateScale = Time.deltaTime / (1.0f / 60.0f);
 
 		Vector3 scaleDest = new Vector3(0.2f, 1, 2.0f);
 		float speedScale = speed * 2;
@@ -83,7 +83,7 @@ public class Background : MonoBehaviour
 		}
 	
 		Vector3 pos = transform.position;
-		pos.z -= speedScale*scale_;
+		pos.z -= speedScale*frameRateScale;
 		transform.position = pos;
 	
 		float scaleScale = 0.05f;
